@@ -1,0 +1,10 @@
+namespace Sage.Data.CRE
+{
+    /// <summary>
+    /// The lock a scan takes on the rows it reads.
+    /// </summary>
+    public enum LockAction
+    {
+        NONE
+    }
+}
