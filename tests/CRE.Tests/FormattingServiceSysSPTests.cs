@@ -54,6 +54,19 @@ namespace CRE.Tests
             }
         }
 
+        [Theory]
+        [InlineData("spSysFields")]
+        [InlineData("spSysCustomLists")]
+        [InlineData("spSysSections")]
+        public void ProcedureWithoutItsTableReturnsNoTableAndZero(string name)
+        {
+            object[] arguments = { new DataSetBridge(new DataSet()), null };
+            DataSet result = (DataSet)Procedure(name).Invoke(null, arguments);
+
+            Assert.Equal(0, arguments[1]);
+            Assert.Empty(result.Tables);
+        }
+
         [Fact]
         public void NullBridgeThrows()
         {

@@ -68,12 +68,9 @@ namespace Sage.Business.CRE
 			// Whole-table scan with no filter, no lock and no sort.
 			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_FIELDS", @"", htablegins , htaliasedcolgins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
-			// The table is added before the null check, so the data set's shape follows whatever
-			// the scan returned.
-			dsReturnValue.Tables.Add(dtSPTable);
-
 			if(dtSPTable != null) 
 			{
+				dsReturnValue.Tables.Add(dtSPTable);
 				// Clearing the sort leaves the rows in the order the scan gave them.
 				dsReturnValue.Tables[0].DefaultView.Sort = @"";
 				// Row count of the single table, e.g. 120 field definitions gives 120.
@@ -127,10 +124,9 @@ namespace Sage.Business.CRE
 			
 			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_CUSTOM_LISTS", @"", htablegins , htaliasedcolgins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
-			dsReturnValue.Tables.Add(dtSPTable);
-
 			if(dtSPTable != null) 
 			{
+				dsReturnValue.Tables.Add(dtSPTable);
 				dsReturnValue.Tables[0].DefaultView.Sort = @"";
 				recordsaffected = dsReturnValue.Tables[0].Rows.Count;
 			}
@@ -178,10 +174,9 @@ namespace Sage.Business.CRE
 			
 			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_SECTIONS", @"", htablegins , htaliasedcolgins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
-			dsReturnValue.Tables.Add(dtSPTable);
-
 			if(dtSPTable != null) 
 			{
+				dsReturnValue.Tables.Add(dtSPTable);
 				dsReturnValue.Tables[0].DefaultView.Sort = @"";
 				recordsaffected = dsReturnValue.Tables[0].Rows.Count;
 			}
