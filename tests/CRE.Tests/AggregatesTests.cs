@@ -52,6 +52,18 @@ namespace CRE.Tests
         }
 
         [Fact]
+        public void DecimalColumnsAreSummedAndAveraged()
+        {
+            DataSet data = Table("M", typeof(decimal), 1.5m, 2.5m);
+            Aggregates.SUM(data, "M");
+            Assert.Equal(4.0, Result(data, "SUM_RESULTS"));
+
+            data = Table("M", typeof(decimal), 1.5m, 2.5m);
+            Aggregates.AVG(data, "M");
+            Assert.Equal(2.0, Result(data, "AVG_RESULTS"));
+        }
+
+        [Fact]
         public void MissingNonNumericOrEmptyColumnsGiveZero()
         {
             DataSet data = Table("N", typeof(int), 2, 4, 9);
@@ -60,6 +72,10 @@ namespace CRE.Tests
 
             data = Table("S", typeof(string), "2", "4");
             Aggregates.SUM(data, "S");
+            Assert.Equal(0.0, Result(data, "SUM_RESULTS"));
+
+            data = Table("C", typeof(char), '2', '4');
+            Aggregates.SUM(data, "C");
             Assert.Equal(0.0, Result(data, "SUM_RESULTS"));
 
             data = Table("N", typeof(long));

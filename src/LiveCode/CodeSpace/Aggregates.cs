@@ -129,10 +129,9 @@ namespace Sage.LiveCode.CodeSpace
         private static bool IsNumberType(Type t)
         {
             bool isNumber = false;
-            // Char counts as numeric here, and Decimal, SByte and DateTime are not listed, so AVG
-            // and SUM give 0 for those columns.
+            // SByte, Char and DateTime are not listed, so AVG and SUM give 0 for those columns.
             if (t == typeof(double) || t == typeof(UInt32) || t == typeof(Int32) || t == typeof(UInt16) || t == typeof(UInt64) ||
-                    t == typeof(Int16) || t == typeof(Int64) || t == typeof(Single) || t == typeof(Byte) || t == typeof(Char)) { isNumber = true; }
+                    t == typeof(Int16) || t == typeof(Int64) || t == typeof(Single) || t == typeof(Byte) || t == typeof(Decimal)) { isNumber = true; }
             return isNumber;
         }
     }
