@@ -64,6 +64,26 @@ namespace CRE.Tests
         }
 
         [Fact]
+        public void NullValuesAreSkipped()
+        {
+            DataSet data = Table("N", typeof(int), 2, DBNull.Value, 4);
+            Aggregates.AVG(data, "N");
+            Assert.Equal(3.0, Result(data, "AVG_RESULTS"));
+
+            data = Table("N", typeof(int), 2, DBNull.Value, 4);
+            Aggregates.SUM(data, "N");
+            Assert.Equal(6.0, Result(data, "SUM_RESULTS"));
+
+            data = Table("N", typeof(int), 7, DBNull.Value, 3);
+            Aggregates.MIN(data, "N");
+            Assert.Equal(3, Result(data, "MIN_RESULTS"));
+
+            data = Table("N", typeof(int), 7, DBNull.Value, 3);
+            Aggregates.MAX(data, "N");
+            Assert.Equal(7, Result(data, "MAX_RESULTS"));
+        }
+
+        [Fact]
         public void MissingNonNumericOrEmptyColumnsGiveZero()
         {
             DataSet data = Table("N", typeof(int), 2, 4, 9);

@@ -15,14 +15,17 @@ namespace CRE.Tests
             table.Columns.Add("Name", typeof(string));
             table.Rows.Add(1, "a");
             table.Rows.Add("1", "a");
-            table.Rows.Add(2, "b");
+            foreach (string name in new[] { "j", "i", "h", "g", "f", "e", "d", "c", "b" })
+            {
+                table.Rows.Add(2, name);
+            }
             DataSet data = new DataSet();
             data.Tables.Add(table);
 
             DataTable result = Assert.Single(Distinct.ApplyDistinct(data).Tables.Cast<DataTable>());
 
             Assert.Equal(new[] { "Value", "Name" }, result.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal(2, result.Rows.Count);
+            Assert.Equal(new[] { "a", "j", "i", "h", "g", "f", "e", "d", "c", "b" }, result.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
             DataRow one = result.Rows.Cast<DataRow>().Single(r => (string)r["Name"] == "a");
             Assert.IsType<int>(one["Value"]);
         }

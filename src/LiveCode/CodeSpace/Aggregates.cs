@@ -19,18 +19,20 @@ namespace Sage.LiveCode.CodeSpace
             if (column == null) { UpdateDataSetWithValue(dataSet, "AVG_RESULTS", typeof(double), 0); return; }
             if (!IsNumberType(column.DataType)) { UpdateDataSetWithValue(dataSet, "AVG_RESULTS", typeof(double), 0); return; }
             double total = 0;
+            int count = 0;
             // An empty table gives 0 without dividing by zero.
             if (dataTable.Rows.Count != 0)
             {
                 foreach (DataRow row in dataTable.Rows)
                 {
-                    // DBNull cannot be converted to double, so a null value in the column throws
-                    // here.
+                    // DBNull cannot be converted to double, so a null value is skipped.
+                    if (row.IsNull(fieldName)) { continue; }
                     double val = (double)Convert.ChangeType(row[fieldName], typeof(double));
                     total += val;
+                    count++;
                 }
-                // Mean over all rows, e.g. 2, 4 and 9 give 15 / 3 = 5.
-                total = total / dataTable.Rows.Count;
+                // Mean over the non-null values, e.g. 2, 4 and 9 give 15 / 3 = 5; only nulls give 0.
+                if (count != 0) { total = total / count; }
             }
             UpdateDataSetWithValue(dataSet, "AVG_RESULTS", typeof(double), total);
         }
@@ -48,6 +50,7 @@ namespace Sage.LiveCode.CodeSpace
 			
 			foreach(DataRow row in dataTable.Rows)
             {
+                if (row.IsNull(fieldName)) { continue; }
                 double val = (double)Convert.ChangeType(row[fieldName], typeof(double));
                 total += val;
             }
@@ -75,10 +78,11 @@ namespace Sage.LiveCode.CodeSpace
 			
 			foreach(DataRow row in dataTable.Rows)
             {
+                if (row.IsNull(selectField)) { continue; }
                 vals.Add(row[selectField]);
             }
-            // ArrayList.Sort uses each value's IComparable, so mixed types or DBNull alongside
-            // values can throw.
+            // Null values are skipped above; ArrayList.Sort uses each value's IComparable, so mixed
+            // types can still throw.
             vals.Sort();
             if (vals.Count != 0)
             {
@@ -102,6 +106,7 @@ namespace Sage.LiveCode.CodeSpace
 			
 			foreach(DataRow row in dataTable.Rows)
             {
+                if (row.IsNull(selectField)) { continue; }
                 vals.Add(row[selectField]);
             }
             // The largest value is the last one after an ascending sort, e.g. 3, 7 and 5 give 7.

@@ -18,7 +18,7 @@ namespace Sage.LiveCode.CodeSpace
             try
             {
                 DataTable dt = dataSet.Tables[0];
-                System.Collections.Hashtable distinctList = new System.Collections.Hashtable();
+                System.Collections.Specialized.OrderedDictionary distinctList = new System.Collections.Specialized.OrderedDictionary();
 
 				foreach(DataRow dr in dt.Rows)
                 {
@@ -40,8 +40,8 @@ namespace Sage.LiveCode.CodeSpace
                 // columns and types.
                 newTable = dt.Clone();
 				
-				// Hashtable order is not the original row order, so the output rows may be
-				// reordered.
+				// The dictionary keeps insertion order, so the kept rows stay in their original
+				// order.
 				foreach(DataRow addRow in distinctList.Values)
                 {
                     newTable.Rows.Add(addRow.ItemArray);
