@@ -33,8 +33,8 @@ namespace Sage.Business.CRE
 			StringCollection colselect = new StringCollection();
 			Hashtable htaliasedcolselect = new Hashtable();
 			// These two tables stay empty: the scan has no joins and no aliased join columns.
-			Hashtable htablegins = new Hashtable();
-			Hashtable htaliasedcolgins = new Hashtable();
+			Hashtable htablejoins = new Hashtable();
+			Hashtable htaliasedcoljoins = new Hashtable();
 
 			// The order of additions here sets the column order of the returned table.
 			colselect.Add(@"FIELD_CODE");
@@ -66,7 +66,7 @@ namespace Sage.Business.CRE
 			System.Data.DataTable dtSPTable = null;
 			
 			// Whole-table scan with no filter, no lock and no sort.
-			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_FIELDS", @"", htablegins , htaliasedcolgins, colselect, htaliasedcolselect, LockAction.NONE, @"");
+			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_FIELDS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
 			if(dtSPTable != null) 
 			{
@@ -98,8 +98,8 @@ namespace Sage.Business.CRE
 			DataSet dsReturnValue = new DataSet();
 			StringCollection colselect = new StringCollection();
 			Hashtable htaliasedcolselect = new Hashtable();
-			Hashtable htablegins = new Hashtable();
-			Hashtable htaliasedcolgins = new Hashtable();
+			Hashtable htablejoins = new Hashtable();
+			Hashtable htaliasedcoljoins = new Hashtable();
 
 			colselect.Add(@"FIELD_CODE");
 
@@ -122,7 +122,7 @@ namespace Sage.Business.CRE
 
 			System.Data.DataTable dtSPTable = null;
 			
-			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_CUSTOM_LISTS", @"", htablegins , htaliasedcolgins, colselect, htaliasedcolselect, LockAction.NONE, @"");
+			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_CUSTOM_LISTS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
 			if(dtSPTable != null) 
 			{
@@ -152,8 +152,8 @@ namespace Sage.Business.CRE
 			DataSet dsReturnValue = new DataSet();
 			StringCollection colselect = new StringCollection();
 			Hashtable htaliasedcolselect = new Hashtable();
-			Hashtable htablegins = new Hashtable();
-			Hashtable htaliasedcolgins = new Hashtable();
+			Hashtable htablejoins = new Hashtable();
+			Hashtable htaliasedcoljoins = new Hashtable();
 
 			colselect.Add(@"FLDCODE");
 
@@ -172,7 +172,7 @@ namespace Sage.Business.CRE
 
 			System.Data.DataTable dtSPTable = null;
 			
-			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_SECTIONS", @"", htablegins , htaliasedcolgins, colselect, htaliasedcolselect, LockAction.NONE, @"");
+			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_SECTIONS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
 			if(dtSPTable != null) 
 			{
