@@ -63,10 +63,8 @@ namespace Sage.Business.CRE
             // error.
             recordsaffected = 0;
 
-			System.Data.DataTable dtSPTable = null;
-			
 			// Whole-table scan with no filter, no lock and no sort.
-			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_FIELDS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
+			DataTable dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_FIELDS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
 			if(dtSPTable != null) 
 			{
@@ -120,9 +118,7 @@ namespace Sage.Business.CRE
             // Zero unless a table comes back.
             recordsaffected = 0;
 
-			System.Data.DataTable dtSPTable = null;
-			
-			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_CUSTOM_LISTS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
+			DataTable dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_CUSTOM_LISTS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
 			if(dtSPTable != null) 
 			{
@@ -170,9 +166,7 @@ namespace Sage.Business.CRE
             // Zero unless a table comes back.
             recordsaffected = 0;
 
-			System.Data.DataTable dtSPTable = null;
-			
-			dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_SECTIONS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
+			DataTable dtSPTable = dbconnection.ExecuteScan(@"FLD_TS_SECTIONS", @"", htablejoins , htaliasedcoljoins, colselect, htaliasedcolselect, LockAction.NONE, @"");
 
 			if(dtSPTable != null) 
 			{
