@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Collections;
+using System.Collections.Specialized;
 
 namespace Sage.LiveCode.CodeSpace
 {
@@ -18,7 +19,7 @@ namespace Sage.LiveCode.CodeSpace
             try
             {
                 DataTable dt = dataSet.Tables[0];
-                System.Collections.Specialized.OrderedDictionary distinctList = new System.Collections.Specialized.OrderedDictionary();
+                OrderedDictionary distinctList = new OrderedDictionary();
 
 				foreach(DataRow dr in dt.Rows)
                 {
@@ -35,10 +36,9 @@ namespace Sage.LiveCode.CodeSpace
                     }
                 }
 
-                DataTable newTable = new DataTable(dt.TableName);
                 // Clone copies the schema only, with no rows, so the new table keeps the original
                 // columns and types.
-                newTable = dt.Clone();
+                DataTable newTable = dt.Clone();
 				
 				// The dictionary keeps insertion order, so the kept rows stay in their original
 				// order.
